@@ -3,8 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using FarseerGames.FarseerPhysics.Collisions;
 using FarseerGames.FarseerPhysics;
 using FarseerGames.FarseerPhysics.Factories;
-using FarseerGames.FarseerPhysics.Mathematics;
-using FarseerGames.FarseerPhysics.Controllers;
 using SpaceEscape.Controls;
 
 namespace SpaceEscape.Objects

@@ -5,10 +5,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
-using FarseerGames.FarseerPhysics.Interfaces;
 using FarseerGames.FarseerPhysics.Factories;
 using FarseerGames.FarseerPhysics.Collisions;
 using FarseerGames.FarseerPhysics.Dynamics;
@@ -19,7 +17,7 @@ namespace SpaceEscape.Screens
     /// Title screen: draws a slowly turning planet under the title art, with a start prompt drawn
     /// over both.
     /// </summary>
-    class MainMenuScreen : GameScreen
+    partial class MainMenuScreen : GameScreen
     {
         Texture2D titlebackground;
         Texture2D titlewords;
