@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using SpaceEscape.Controls;
+using Xunit;
+
+namespace SpaceEscape.Tests
+{
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+
+    /// <summary>
+    /// One real SpaceEscape.Game for the whole run, driven frame by frame on a thread of its own,
+    /// because its GL context belongs to the thread that made it. Keys are pressed through
+    /// MonoGame's own key list, which Keyboard.GetState reads.
+    /// </summary>
+    public class GameFixture : IDisposable
+    {
+        private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private readonly Thread thread;
+        private List<Keys> keys;
+
+        internal SpaceEscape.Game Game { get; private set; }
+        internal ScreenManager Manager { get; private set; }
+
+        public GameFixture()
+        {
+            thread = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); });
+            thread.Start();
+            Run(() =>
+            {
+                Game = new SpaceEscape.Game();
+                Game.RunOneFrame();
+                keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            });
+        }
+
+        /// <summary>
+        /// Runs on the game's thread and rethrows here what it throws.
+        /// </summary>
+        public void Run(Action action)
+        {
+            ExceptionDispatchInfo error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            error?.Throw();
+        }
+
+        /// <summary>
+        /// A new ScreenManager, built as Game.LoadContent builds it, so a test starts on the title.
+        /// </summary>
+        internal ScreenManager Restart()
+        {
+            Run(() =>
+            {
+                keys.Clear();
+                Manager = new ScreenManager(Get<SpriteBatch>(Game, "spriteBatch"), Game.Content);
+                Set(Game, "screenManager", Manager);
+            });
+            return Manager;
+        }
+
+        /// <summary>
+        /// Restarts and presses Enter on the title, leaving the play screen's first frame run.
+        /// </summary>
+        internal Screens.PlayScreen StartLevel()
+        {
+            Restart();
+            Tap(Keys.Enter);
+            return Get<Screens.PlayScreen>(Manager, "playscreen");
+        }
+
+        public void Frames(int count)
+        {
+            Run(() =>
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    Game.RunOneFrame();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Holds the key down for one frame; it stays down until Release.
+        /// </summary>
+        public void Press(Keys key)
+        {
+            Run(() => keys.Add(key));
+            Frames(1);
+        }
+
+        public void Release(Keys key)
+        {
+            Run(() => keys.Remove(key));
+            Frames(1);
+        }
+
+        public void Tap(Keys key)
+        {
+            Press(key);
+            Release(key);
+        }
+
+        /// <summary>
+        /// Reads a private field, declared on the object's class or a base class.
+        /// </summary>
+        internal static T Get<T>(object owner, string name)
+        {
+            return (T)Field(owner, name).GetValue(owner);
+        }
+
+        internal static void Set(object owner, string name, object value)
+        {
+            Field(owner, name).SetValue(owner, value);
+        }
+
+        private static FieldInfo Field(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public void Dispose()
+        {
+            Run(() => Game.Dispose());
+            work.CompleteAdding();
+            thread.Join();
+        }
+    }
+}
