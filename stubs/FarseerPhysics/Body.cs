@@ -76,7 +76,7 @@ namespace FarseerGames.FarseerPhysics.Dynamics
 
         /// <summary>
         /// Velocities from gravity, forces, torque and the waiting impulse. Quadratic drag
-        /// (-c|v|v) is taken implicitly, so a large coefficient slows the body without
+        /// (-c|v|v) is taken at the new velocity, so a large coefficient slows the body without
         /// overshooting.
         /// </summary>
         internal void IntegrateVelocity(Vector2 gravity, float dt)
@@ -89,9 +89,11 @@ namespace FarseerGames.FarseerPhysics.Dynamics
                     acceleration += gravity;
                 }
                 Vector2 velocity = LinearVelocity + acceleration * dt + impulse * InverseMass;
-                if (IsQuadraticDragEnabled)
+                float speed = velocity.Length(), drag = dt * QuadraticDragCoefficient * InverseMass;
+                if (IsQuadraticDragEnabled && speed > 0 && drag > 0)
                 {
-                    velocity /= 1 + dt * QuadraticDragCoefficient * InverseMass * velocity.Length();
+                    // The new speed s solves s + drag * s * s = speed.
+                    velocity *= ((float)Math.Sqrt(1 + 4 * drag * speed) - 1) / (2 * drag * speed);
                 }
                 LinearVelocity = velocity;
                 AngularVelocity += torque * InverseInertia * dt;
