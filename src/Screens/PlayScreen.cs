@@ -303,6 +303,7 @@ namespace SpaceEscape.Screens
                     }
                     else
                     {
+                        scrollLevel(0);
                         if (!player_obj.isXRightBounded())
                         {
                             player_obj.can_move_right(false);
@@ -348,6 +349,7 @@ namespace SpaceEscape.Screens
                     // block is back at x 100.
                     if (player_obj.getPosition().X < 400 || end_block.getPosition().X <= 800 || start_block.getPosition().X > 100)
                     {
+                        scrollLevel(0);
                         if (!player_obj.isXLeftBounded())
                         {
                             player_obj.can_move_left(false);
@@ -433,7 +435,7 @@ namespace SpaceEscape.Screens
                         jetpack.Update(gameTime);
                         // Once the fuel is used up the jetpack leaves the simulator and counts as
                         // one power-up; the short physics step applies the removal at once.
-                        if (jetpack.getFuel() == 0)
+                        if (jetpack.getFuel() <= 0)
                         {
                             jetpack.RemoveFromPhysicsSimulator(physics);
                             powerups++;
@@ -511,6 +513,19 @@ namespace SpaceEscape.Screens
                 // The fixed step of 0.2 does not depend on frame time, so the game's speed follows
                 // the frame rate.
                 physics.Update(.2f);
+            }
+        }
+
+        /// <summary>
+        /// Sets the scroll speed of the start and end blocks and every platform; 0 stops them.
+        /// </summary>
+        private void scrollLevel(float speed)
+        {
+            start_block.Scroll(speed);
+            end_block.Scroll(speed);
+            for (int i = 0; i < shapes.Count; i++)
+            {
+                shapes[i].Scroll(speed);
             }
         }
 
