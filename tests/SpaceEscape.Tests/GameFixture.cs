@@ -111,9 +111,13 @@ namespace SpaceEscape.Tests
             Frames(1);
         }
 
+        /// <summary>
+        /// Holds the key for three frames, as a quick press by hand lasts.
+        /// </summary>
         public void Tap(Keys key)
         {
             Press(key);
+            Frames(2);
             Release(key);
         }
 
