@@ -1,4 +1,6 @@
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using SpaceEscape.Objects;
 using SpaceEscape.Screens;
 using Xunit;
 using static SpaceEscape.Tests.GameFixture;
@@ -37,6 +39,40 @@ namespace SpaceEscape.Tests
             fx.Tap(Keys.Space);
             Assert.True(play.isActive());
             fx.Tap(Keys.Space);
+            fx.Press(Keys.Escape);
+            Assert.True(fx.Manager.hasQuit());
+        }
+
+        [Fact]
+        public void ThePlayerStaysOnTheStartBlockOnTheFirstFramesOfPlay()
+        {
+            var play = fx.StartLevel();
+            var player = Get<Player>(play, "player_obj");
+            fx.Frames(10);
+            Vector2 settled = player.getPosition();
+            fx.Frames(30);
+            Assert.InRange(settled.Y, 270, 290);
+            Assert.InRange(player.getPosition().X, 95, 105);
+            Assert.InRange(player.getPosition().Y, settled.Y - 1, settled.Y + 1);
+        }
+
+        [Fact]
+        public void GameOverGoesToTheTitleWithAFreshLevelOnEnterAndQuitsOnEsc()
+        {
+            var play = fx.StartLevel();
+            var gameover = Get<GameOverScreen>(fx.Manager, "gameoverscreen");
+            Get<Player>(play, "player_obj").GetBody().Position = new Vector2(100, 701);
+            fx.Frames(2);
+            Assert.True(gameover.isActive());
+            fx.Tap(Keys.Enter);
+            Assert.True(Get<MainMenuScreen>(fx.Manager, "mainmenuscreen").isActive());
+            var fresh = Get<PlayScreen>(fx.Manager, "playscreen");
+            Assert.NotSame(play, fresh);
+            Assert.Equal(new Vector2(100, 270), Get<Player>(fresh, "player_obj").getPosition());
+            Assert.False(fresh.isDead());
+
+            Get<Player>(fx.StartLevel(), "player_obj").GetBody().Position = new Vector2(100, 701);
+            fx.Frames(2);
             fx.Press(Keys.Escape);
             Assert.True(fx.Manager.hasQuit());
         }
