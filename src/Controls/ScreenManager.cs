@@ -22,6 +22,7 @@ namespace SpaceEscape.Controls
         private GameOverScreen gameoverscreen;
         private WinScreen winscreen;
         private HighScoreScreen highscorescreen;
+        private EntryScreen entryscreen;
         private SpriteBatch spritebatch;
         private ContentManager contentmanager;
         private Song backgroundSong;
@@ -47,6 +48,7 @@ namespace SpaceEscape.Controls
             gameoverscreen = new GameOverScreen(gamestate, spritebatch, contentmanager);
             highscorescreen = new HighScoreScreen(gamestate, spritebatch, contentmanager, 0);
             winscreen = new WinScreen(gamestate, spritebatch, contentmanager, 1, 1);
+            entryscreen = new EntryScreen(gamestate, spritebatch, contentmanager, 0);
             mainmenuscreen.makeActive();
             // Repeating is set before Play, so the song loops across all screens at a quarter of
             // full volume.
@@ -150,10 +152,10 @@ namespace SpaceEscape.Controls
                 {
                     winscreen.hide();
                     playscreen = new PlayScreen(gamestate, spritebatch, contentmanager);
-                    // The score is read from the win screen before the high score screen is shown,
-                    // because that screen instance persists between rounds.
-                    highscorescreen.setScore(winscreen.getScore());
-                    highscorescreen.makeActive();
+                    // A fresh entry screen takes the keyboard state now, so the held Enter is not
+                    // typed as a letter.
+                    entryscreen = new EntryScreen(gamestate, spritebatch, contentmanager, winscreen.getScore());
+                    entryscreen.makeActive();
                 }
                 else if (currKS.IsKeyDown(Keys.Escape))
                 {
@@ -163,6 +165,26 @@ namespace SpaceEscape.Controls
                 else
                 {
                     winscreen.Update(gametime);
+                }
+            }
+            else if (entryscreen.isActive())
+            {
+                if (currKS.IsKeyDown(Keys.Enter) && prevKS.IsKeyUp(Keys.Enter))
+                {
+                    entryscreen.hide();
+                    // The score is read from the win screen before the high score screen is shown,
+                    // because that screen instance persists between rounds.
+                    highscorescreen.setScore(winscreen.getScore());
+                    highscorescreen.makeActive();
+                }
+                else if (currKS.IsKeyDown(Keys.Escape))
+                {
+                    entryscreen.hide();
+                    quit = true;
+                }
+                else
+                {
+                    entryscreen.Update(gametime);
                 }
             }
             else if (highscorescreen.isActive())
@@ -213,6 +235,10 @@ namespace SpaceEscape.Controls
             {
                 winscreen.Draw();
             }
+            else if (entryscreen.isActive())
+            {
+                entryscreen.Draw();
+            }
             else if (highscorescreen.isActive())
             {
                 highscorescreen.Draw();
@@ -220,8 +246,8 @@ namespace SpaceEscape.Controls
         }
 
         /// <summary>
-        /// Becomes true after Escape on the pause, game over, win or high score screen, and is
-        /// never reset.
+        /// Becomes true after Escape on the pause, game over, win, name entry or high score
+        /// screen, and is never reset.
         /// </summary>
         public bool hasQuit()
         {

@@ -32,6 +32,7 @@ namespace SpaceEscape.Screens
             : base(gs,sb,cm)
         {
             spacefont = new SpaceFont(sb, cm);
+            background = cm.Load<Texture2D>("Sprites/highscores_background");
             name = "";
             prevKS = Keyboard.GetState();
             playerscore = score;
@@ -59,16 +60,17 @@ namespace SpaceEscape.Screens
             highscores = readin.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             int i;
             String output = "";
+            bool inserted = false;
             for (i = 0; i < highscores.Length; i++)
             {
                 String[] s = (highscores.ElementAt(i).Split(" ".ToCharArray()));
                 // Each entry needs a space-separated score in its second field; without one, Parse
                 // or the index throws.
                 int score = int.Parse(s[1]);
-                // The new entry is inserted before every stored score it meets or beats, not only
-                // the first one.
-                if (playerscore >= score)
+                // The new entry is inserted once, before the first stored score it meets or beats.
+                if (playerscore >= score && !inserted)
                 {
+                    inserted = true;
                     String str = name + " " + playerscore.ToString();
                     output += str + ",";
                     output += highscores.ElementAt(i) + ",";

@@ -1,3 +1,4 @@
+using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using SpaceEscape.Objects;
@@ -75,6 +76,52 @@ namespace SpaceEscape.Tests
             fx.Frames(2);
             fx.Press(Keys.Escape);
             Assert.True(fx.Manager.hasQuit());
+        }
+
+        /// <summary>
+        /// Wins at once and presses Enter on the win screen, with a score of 250.
+        /// </summary>
+        private EntryScreen WinAndEnter()
+        {
+            Set(fx.StartLevel(), "win", true);
+            fx.Frames(1);
+            var win = Get<WinScreen>(fx.Manager, "winscreen");
+            Assert.True(win.isActive());
+            win.setTime(.025f);
+            win.setPowerUps(0);
+            fx.Tap(Keys.Enter);
+            return Get<EntryScreen>(fx.Manager, "entryscreen");
+        }
+
+        [Fact]
+        public void AfterAWinThreeKeysAndTheScoreGoIntoTheHighScoreFileOnceThenTheScoreShows()
+        {
+            string home = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+            try
+            {
+                File.WriteAllText("myfile.txt", "AAA 300,BBB 200,CCC 100,");
+                var entry = WinAndEnter();
+                Assert.True(entry.isActive());
+                fx.Tap(Keys.X);
+                fx.Tap(Keys.Y);
+                fx.Tap(Keys.Z);
+                Assert.Equal("AAA 300,XYZ 250,BBB 200,CCC 100,", File.ReadAllText("myfile.txt"));
+                fx.Tap(Keys.Enter);
+                var highscores = Get<HighScoreScreen>(fx.Manager, "highscorescreen");
+                Assert.True(highscores.isActive());
+                Assert.Equal("250", Get<string>(highscores, "yourscore"));
+                fx.Tap(Keys.Enter);
+                Assert.True(Get<MainMenuScreen>(fx.Manager, "mainmenuscreen").isActive());
+
+                WinAndEnter();
+                fx.Press(Keys.Escape);
+                Assert.True(fx.Manager.hasQuit());
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(home);
+            }
         }
     }
 }
