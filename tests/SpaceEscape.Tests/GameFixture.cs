@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
-using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using SpaceEscape.Controls;
 using Xunit;
@@ -62,15 +61,16 @@ namespace SpaceEscape.Tests
         }
 
         /// <summary>
-        /// A new ScreenManager, built as Game.LoadContent builds it, so a test starts on the title.
+        /// Runs the game's LoadContent again, for a new sprite batch and ScreenManager, so a test
+        /// starts on the title whatever the one before left.
         /// </summary>
         internal ScreenManager Restart()
         {
             Run(() =>
             {
                 keys.Clear();
-                Manager = new ScreenManager(Get<SpriteBatch>(Game, "spriteBatch"), Game.Content);
-                Set(Game, "screenManager", Manager);
+                typeof(Game).GetMethod("LoadContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Game, null);
+                Manager = Get<ScreenManager>(Game, "screenManager");
             });
             return Manager;
         }
