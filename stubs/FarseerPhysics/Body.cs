@@ -14,17 +14,17 @@ namespace FarseerGames.FarseerPhysics.Dynamics
         private Vector2 force, impulse;
         private float torque;
 
-        public Body(float mass, float momentOfInertia)
+        internal Body(float mass, float momentOfInertia)
         {
             Mass = mass;
             MomentOfInertia = momentOfInertia;
         }
 
-        public float Mass { get; private set; }
+        internal float Mass { get; private set; }
         public Vector2 Position { get; set; }
-        public float Rotation { get; set; }
+        public float Rotation { get; internal set; }
         public Vector2 LinearVelocity { get; set; }
-        public float AngularVelocity { get; set; }
+        internal float AngularVelocity { get; set; }
         public bool IsStatic { get; set; }
         public bool IgnoreGravity { get; set; }
         public bool IsQuadraticDragEnabled { get; set; }

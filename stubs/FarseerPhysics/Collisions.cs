@@ -74,21 +74,21 @@ namespace FarseerGames.FarseerPhysics.Collisions
 
     public class Contact
     {
-        public Contact(Vector2 position, Vector2 normal, float depth)
+        internal Contact(Vector2 position, Vector2 normal, float depth)
         {
             Position = position;
             Normal = normal;
             Depth = depth;
         }
 
-        public Vector2 Position { get; private set; }
+        internal Vector2 Position { get; private set; }
 
         /// <summary>
         /// Unit vector from the first geom of the pair towards the second.
         /// </summary>
         public Vector2 Normal { get; private set; }
 
-        public float Depth { get; private set; }
+        internal float Depth { get; private set; }
     }
 
     public class ContactList : List<Contact>
@@ -110,7 +110,7 @@ namespace FarseerGames.FarseerPhysics.Collisions
         /// The points are taken relative to the body's centre and turned to one winding, so each
         /// edge's outward normal is on the same side.
         /// </summary>
-        public Geom(Body body, Vertices vertices)
+        internal Geom(Body body, Vertices vertices)
         {
             Body = body;
             localVertices = vertices.ToArray();
@@ -123,7 +123,7 @@ namespace FarseerGames.FarseerPhysics.Collisions
             UpdateWorldVertices();
         }
 
-        public Body Body { get; private set; }
+        internal Body Body { get; private set; }
         public object Tag { get; set; }
         public bool CollisionEnabled { get; set; }
         public int CollisionId { get; set; }
