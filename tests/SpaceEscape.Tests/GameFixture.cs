@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using SpaceEscape.Controls;
 using Xunit;
@@ -16,15 +17,18 @@ namespace SpaceEscape.Tests
     }
 
     /// <summary>
-    /// One real SpaceEscape.Game for the whole run, driven frame by frame on a thread of its own,
-    /// because its GL context belongs to the thread that made it. Keys are pressed through
-    /// MonoGame's own key list, which Keyboard.GetState reads.
+    /// One real SpaceEscape.Game for the whole run, on a thread of its own, because its GL context
+    /// belongs to the thread that made it. After its first RunOneFrame, each frame calls its
+    /// Update and Draw with exactly one 60th of a second more game time, so that a slow machine
+    /// does not put catch-up updates between a test's frames. Keys are pressed through MonoGame's
+    /// own key list, which Keyboard.GetState reads.
     /// </summary>
     public class GameFixture : IDisposable
     {
         private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private readonly Thread thread;
         private List<Keys> keys;
+        private GameTime time = new GameTime();
 
         internal SpaceEscape.Game Game { get; private set; }
         internal ScreenManager Manager { get; private set; }
@@ -52,7 +56,7 @@ namespace SpaceEscape.Tests
                 work.Add(() =>
                 {
                     try { action(); }
-                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e is TargetInvocationException ? e.InnerException : e); }
                     done.Set();
                 });
                 done.Wait();
@@ -69,7 +73,7 @@ namespace SpaceEscape.Tests
             Run(() =>
             {
                 keys.Clear();
-                typeof(Game).GetMethod("LoadContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Game, null);
+                Call("LoadContent");
                 Manager = Get<ScreenManager>(Game, "screenManager");
             });
             return Manager;
@@ -91,9 +95,20 @@ namespace SpaceEscape.Tests
             {
                 for (int i = 0; i < count; i++)
                 {
-                    Game.RunOneFrame();
+                    time = new GameTime(time.TotalGameTime + Game.TargetElapsedTime, Game.TargetElapsedTime);
+                    Call("Update");
+                    Call("Draw");
                 }
             });
+        }
+
+        /// <summary>
+        /// Calls one of the game's protected methods, with the frame's time where it takes one.
+        /// </summary>
+        private void Call(string method)
+        {
+            MethodInfo info = typeof(Game).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
+            info.Invoke(Game, info.GetParameters().Length == 0 ? null : new object[] { time });
         }
 
         /// <summary>
