@@ -60,15 +60,15 @@ namespace FarseerGames.FarseerPhysics.Collisions
         /// </summary>
         internal float GetMomentOfInertia(float mass)
         {
-            Vertices centred = new Vertices(ConvertAll(v => v - GetCentroid()));
-            float numerator = 0, denominator = 0;
+            Vector2 centroid = GetCentroid();
+            Vertices centred = new Vertices(ConvertAll(v => v - centroid));
+            float sum = 0;
             for (int i = 0; i < Count; i++)
             {
                 Vector2 a = centred[i], b = centred[(i + 1) % Count];
-                numerator += centred.Cross(i) * (Vector2.Dot(a, a) + Vector2.Dot(a, b) + Vector2.Dot(b, b));
-                denominator += centred.Cross(i);
+                sum += centred.Cross(i) * (Vector2.Dot(a, a) + Vector2.Dot(a, b) + Vector2.Dot(b, b));
             }
-            return mass * numerator / (6 * denominator);
+            return mass * sum / (12 * GetSignedArea());
         }
     }
 
