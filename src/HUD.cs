@@ -49,8 +49,8 @@ namespace SpaceEscape
             progressEnd = new Vector2(728, 10);
 
             //Set the rectangles for the oxygen and fuel bars
-            oxygenRect = new Rectangle((int)oxygenPosition.X, (int)oxygenPosition.Y, (int)(oxygen * oxygenBar.Width), oxygenBar.Height);
-            fuelRect = new Rectangle((int)fuelPosition.X, (int)fuelPosition.Y, (int)(fuel * fuelBar.Width), fuelBar.Height);
+            oxygenRect = new Rectangle(0, 0, (int)(oxygen * oxygenBar.Width), oxygenBar.Height);
+            fuelRect = new Rectangle(0, 0, (int)(fuel * fuelBar.Width), fuelBar.Height);
         }
 
         /// <summary>
@@ -70,8 +70,8 @@ namespace SpaceEscape
 
             // Meters are cropped from the left by their fraction: an oxygen value of 0.5 on a
             // 200-pixel bar shows its left 100 pixels.
-            oxygenRect = new Rectangle((int)oxygenPosition.X, (int)oxygenPosition.Y, (int)(oxygen * oxygenBar.Width), oxygenBar.Height);
-            fuelRect = new Rectangle((int)fuelPosition.X, (int)fuelPosition.Y, (int)(fuel * fuelBar.Width), fuelBar.Height);
+            oxygenRect = new Rectangle(0, 0, (int)(oxygen * oxygenBar.Width), oxygenBar.Height);
+            fuelRect = new Rectangle(0, 0, (int)(fuel * fuelBar.Width), fuelBar.Height);
         }
 
         //Draws all the HUD sprites at their positions

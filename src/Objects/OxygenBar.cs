@@ -22,7 +22,8 @@ namespace SpaceEscape.Objects
 
         float timer = 0f;
         /// <summary>
-        /// Milliseconds per step; each step moves one frame and takes 0.01 off the score.
+        /// Milliseconds per step; each step moves one frame, up to the last of frameCount, and
+        /// takes 0.01 off the score.
         /// </summary>
         float depletionRate = 500f;
         int currentFrame = 0;
@@ -64,7 +65,10 @@ namespace SpaceEscape.Objects
             timer += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             if (timer > depletionRate)
             {
-                currentFrame++;
+                if (currentFrame < frameCount - 1)
+                {
+                    currentFrame++;
+                }
                 score -= 0.01f;
                 if (score <= 0)
                 {

@@ -181,6 +181,13 @@ namespace SpaceEscape.Tests
             fx.Frames(40);
             Assert.Equal(.99f, oxygen.getScore(), 4);
             Assert.Equal(.99f, Get<float>(Get<HUD>(play, "hud"), "oxygen"), 4);
+            // The meter is cropped from the left of its own texture.
+            Assert.Equal(Point.Zero, Get<Rectangle>(Get<HUD>(play, "hud"), "oxygenRect").Location);
+
+            // The bar's frames stop at the last of its 20 rows.
+            Set(oxygen, "currentFrame", 19);
+            fx.Frames(31);
+            Assert.Equal(19 * 30, Get<Rectangle>(oxygen, "sourceRect").Y);
 
             Set(oxygen, "score", .005f);
             for (int i = 0; i < 40 && !oxygen.hasSuffocated(); i++)
