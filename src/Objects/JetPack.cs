@@ -69,7 +69,7 @@ namespace SpaceEscape.Objects
                   ContactList list)
         {
             // Only fires when the jetpack geom comes first in the pair.
-            if ((geomA.Tag.ToString() == "jetpack") && (geomB.Tag.ToString() == "player")){
+            if (("jetpack".Equals(geomA.Tag)) && ("player".Equals(geomB.Tag))){
                 acquireJetPack();
                 // Taken out of the simulator so it cannot be picked up again or block the player.
                 RemoveFromPhysicsSimulator(physics);

@@ -64,6 +64,11 @@ namespace SpaceEscape.Objects
             {
 
                 Contact ct = c;
+                // A wall stops lateral speed whichever way its normal points.
+                if ("player".Equals(geomA.Tag) && "wall".Equals(geomB.Tag))
+                {
+                    lateral_vel = 0;
+                }
                                 
                 // Counts only contacts with a near-vertical normal (|Y| within 0.25 of 1, |X| at
                 // most 0.25), so side hits are ignored.
@@ -71,32 +76,28 @@ namespace SpaceEscape.Objects
                 {
                     // Tags are compared only when this geom comes first; a contact with the player
                     // as geomB sets nothing.
-                    if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "shipPiece")
+                    if ("player".Equals(geomA.Tag) && "shipPiece".Equals(geomB.Tag))
                     { 
                         collision = 1;  
                     }           
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "Bounce")
+                    else if ("player".Equals(geomA.Tag) && "Bounce".Equals(geomB.Tag))
                     {
                         collision = 1;
                     }
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "RGravity")
+                    else if ("player".Equals(geomA.Tag) && "RGravity".Equals(geomB.Tag))
                     {
                         collision = 3;
                     }
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "Sticky")
+                    else if ("player".Equals(geomA.Tag) && "Sticky".Equals(geomB.Tag))
                     {
                         collision = 4;
                     }
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "wall")
-                    {
-                        lateral_vel = 0;
-                    }
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "start_block")
+                    else if ("player".Equals(geomA.Tag) && "start_block".Equals(geomB.Tag))
                     {
 
                         collision = 1;
                     }
-                    else if (geomA.Tag.ToString() == "player" && geomB.Tag.ToString() == "end_block")
+                    else if ("player".Equals(geomA.Tag) && "end_block".Equals(geomB.Tag))
                     {
 
                         collision = 1;
@@ -226,9 +227,9 @@ namespace SpaceEscape.Objects
 
         public void bounce()
         {
-            // Both vectors are fixed small values; the point is shifted from the body's world
-            // position, so the push depends on where the player is.
-            body.ApplyForceAtLocalPoint(new Vector2(5f, 5f), new Vector2(body.Position.X - 20, body.Position.Y - 20));
+            // Both vectors are fixed small values; the point is 20 up and left of the body's
+            // centre, wherever the player is.
+            body.ApplyForceAtLocalPoint(new Vector2(5f, 5f), new Vector2(-20, -20));
         }
 
 

@@ -141,6 +141,10 @@ namespace SpaceEscape.Tests
             var play = fx.StartLevel();
             var player = PlayerOf(play);
             var jetpack = Get<JetPack>(play, "jetpack");
+            // A geom with no tag, as an asteroid's, is no player and is ignored.
+            var asteroid = new Asteroid(Vector2.Zero, Get<Texture2D>(play, "start"), 1);
+            Assert.False(jetpack.MyCollisionMethod(jetpack.GetGeom(), asteroid.GetGeom(), new FarseerGames.FarseerPhysics.Collisions.ContactList()));
+            Assert.False(jetpack.isAcquired());
             fx.Press(Keys.Left);
             for (int i = 0; i < 40 && !jetpack.already_acquired; i++)
             {

@@ -50,6 +50,7 @@ namespace SpaceEscape.Tests
         [InlineData("RGravity", 3)]
         [InlineData("Sticky", 4)]
         [InlineData("jetpack", 0)]
+        [InlineData(null, 0)]
         public void ThePlayerTakesItsLandingCodeFromTheTagOfANearVerticalContact(string tag, int code)
         {
             var player = new Player(Vector2.Zero, Load("Sprites/gamepieces_player_stand_still"), 1);
