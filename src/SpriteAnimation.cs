@@ -145,10 +145,10 @@ namespace SpaceEscape
                     // Wraps back to the first frame, keeping the index under frames.Count.
                     currentFrame %= frames.Count;
                 }
-                else if (currentFrame > frames.Count)
+                else if (currentFrame >= frames.Count)
                 {
-                    // Once past the end, the animation stops on the last frame and isStarted stays
-                    // false until it is set again.
+                    // Once at or past the end, the animation stops on the last frame and isStarted
+                    // stays false until it is set again.
                     currentFrame = frames.Count - 1;
                     isStarted = false;
                 }

@@ -101,6 +101,12 @@ namespace SpaceEscape.Tests
             Assert.False(once.IsStarted);
             once.Update(halfASecond);
             Assert.Equal(3, once.getCurrentFrame());
+
+            // Started again, it lands exactly on the frame count and stops there too.
+            once.IsStarted = true;
+            once.setFrameSpeed(2);
+            once.Update(halfASecond);
+            Assert.Equal(3, once.getCurrentFrame());
         }
 
         [Fact]
