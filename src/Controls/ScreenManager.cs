@@ -88,9 +88,9 @@ namespace SpaceEscape.Controls
                 {
                     playscreen.hide();
                     gameoverscreen.makeActive();
-                    // The game over Draw never calls Resume, so the music stays stopped until the
+                    // The game over Draw never calls Resume, so the music stays paused until the
                     // main menu or play screen is drawn again.
-                    MediaPlayer.Stop();
+                    MediaPlayer.Pause();
                 }
                 // This runs after the pause and death checks in the same frame. When it is true,
                 // the play screen is not updated this frame.

@@ -1,6 +1,7 @@
 using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using SpaceEscape.Objects;
 using SpaceEscape.Screens;
 using Xunit;
@@ -67,6 +68,7 @@ namespace SpaceEscape.Tests
             Assert.True(gameover.isActive());
             fx.Tap(Keys.Enter);
             Assert.True(Get<MainMenuScreen>(fx.Manager, "mainmenuscreen").isActive());
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
             var fresh = Get<PlayScreen>(fx.Manager, "playscreen");
             Assert.NotSame(play, fresh);
             Assert.Equal(new Vector2(100, 270), Get<Player>(fresh, "player_obj").getPosition());
