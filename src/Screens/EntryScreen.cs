@@ -50,8 +50,9 @@ namespace SpaceEscape.Screens
         public void updateHighScores()
         {
             
-            TextReader tr = new StreamReader("myfile.txt");
-            readin = tr.ReadLine();
+            // A missing file is made empty, and an empty one reads as no scores.
+            TextReader tr = new StreamReader(new FileStream("myfile.txt", FileMode.OpenOrCreate));
+            readin = tr.ReadLine() ?? "";
             Console.WriteLine(readin);
             tr.Close();
 
@@ -67,7 +68,8 @@ namespace SpaceEscape.Screens
                 // Each entry needs a space-separated score in its second field; without one, Parse
                 // or the index throws.
                 int score = int.Parse(s[1]);
-                // The new entry is inserted once, before the first stored score it meets or beats.
+                // The new entry is inserted once, before the first stored score it meets or beats,
+                // or else after the last.
                 if (playerscore >= score && !inserted)
                 {
                     inserted = true;
@@ -83,6 +85,10 @@ namespace SpaceEscape.Screens
 
 
                 
+            }
+            if (!inserted)
+            {
+                output += name + " " + playerscore.ToString() + ",";
             }
             if (output.Length > 5)
             {
@@ -136,10 +142,9 @@ namespace SpaceEscape.Screens
             KeyboardState ks = Keyboard.GetState();
             if (EntryCheck(ks))
             {
-                if (name.Length < 3)
+                // Only letter keys are taken, whose enum name is their one character.
+                if (name.Length < 3 && ks.GetPressedKeys()[0] >= Keys.A && ks.GetPressedKeys()[0] <= Keys.Z)
                 {
-                    // The key's enum name is appended, so keys other than letters add more than
-                    // one character.
                     name += ks.GetPressedKeys()[0];
                 }
 

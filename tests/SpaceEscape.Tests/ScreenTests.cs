@@ -116,7 +116,14 @@ namespace SpaceEscape.Tests
                 fx.Tap(Keys.Enter);
                 Assert.True(Get<MainMenuScreen>(fx.Manager, "mainmenuscreen").isActive());
 
+                // With no file yet, a non-letter key typed nothing and the score is written alone.
+                File.Delete("myfile.txt");
                 WinAndEnter();
+                fx.Tap(Keys.LeftShift);
+                fx.Tap(Keys.Q);
+                fx.Tap(Keys.R);
+                fx.Tap(Keys.S);
+                Assert.Equal("QRS 250,", File.ReadAllText("myfile.txt"));
                 fx.Press(Keys.Escape);
                 Assert.True(fx.Manager.hasQuit());
             }
