@@ -143,9 +143,10 @@ namespace SpaceEscape.Screens
             if (EntryCheck(ks))
             {
                 // Only letter keys are taken, whose enum name is their one character.
-                if (name.Length < 3 && ks.GetPressedKeys()[0] >= Keys.A && ks.GetPressedKeys()[0] <= Keys.Z)
+                Keys key = ks.GetPressedKeys()[0];
+                if (name.Length < 3 && key >= Keys.A && key <= Keys.Z)
                 {
-                    name += ks.GetPressedKeys()[0];
+                    name += key;
                 }
 
                 // The write happens on the same press that completes the third letter.
