@@ -277,7 +277,7 @@ namespace SpaceEscape.Screens
                     if (shapes[i].GetBody().Position.Y > 650)
                     {
                         shapes[i].RemoveFromPhysicsSimulator(physics);
-                        shapes[i] = (PShape)generatePlatform();
+                        shapes[i] = generatePlatform();
                         shapes[i].AddToPhysicsSimulator(physics);
                     }
                 }

@@ -28,7 +28,7 @@ namespace SpaceEscape.Screens
         {
             // Fifty points per power-up plus time scaled by 10000; for example 2 power-ups with
             // time 0.42 gives 100 + 4200 = 4300.
-            return (int)Math.Round((double)(50 * powerups + 10000f * time));
+            return (int)Math.Round(50 * powerups + 10000f * time);
         }
 
         public void setPowerUps(int p)
@@ -55,7 +55,7 @@ namespace SpaceEscape.Screens
 
             string powerupText = powerups.ToString();
             // Time is stored as a fraction, so 0.42 is shown as 42.
-            int timePercent = (int)Math.Round((double)(time * 100f));
+            int timePercent = (int)Math.Round(time * 100f);
             string timeText = timePercent.ToString();
             spacefont.DrawNumbers(timeText, 225, 365);
             spacefont.DrawNumbers(powerupText, 245, 425);
