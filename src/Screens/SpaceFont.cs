@@ -49,26 +49,16 @@ namespace SpaceEscape.Screens
         /// </summary>
         public void LoadNumbers()
         {
-            Texture2D dummy0 = contentmanager.Load<Texture2D>("Sprites/Fonts/zero");
-            numbers.Add(dummy0);
-            Texture2D dummy1 = contentmanager.Load<Texture2D>("Sprites/Fonts/one");
-            numbers.Add(dummy1);
-            Texture2D dummy2 = contentmanager.Load<Texture2D>("Sprites/Fonts/two");
-            numbers.Add(dummy2);
-            Texture2D dummy3 = contentmanager.Load<Texture2D>("Sprites/Fonts/three");
-            numbers.Add(dummy3);
-            Texture2D dummy4 = contentmanager.Load<Texture2D>("Sprites/Fonts/four");
-            numbers.Add(dummy4);
-            Texture2D dummy5 = contentmanager.Load<Texture2D>("Sprites/Fonts/five");
-            numbers.Add(dummy5);
-            Texture2D dummy6 = contentmanager.Load<Texture2D>("Sprites/Fonts/six");
-            numbers.Add(dummy6);
-            Texture2D dummy7 = contentmanager.Load<Texture2D>("Sprites/Fonts/seven");
-            numbers.Add(dummy7);
-            Texture2D dummy8 = contentmanager.Load<Texture2D>("Sprites/Fonts/eight");
-            numbers.Add(dummy8);
-            Texture2D dummy9 = contentmanager.Load<Texture2D>("Sprites/Fonts/nine");
-            numbers.Add(dummy9);
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/zero"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/one"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/two"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/three"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/four"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/five"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/six"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/seven"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/eight"));
+            numbers.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/nine"));
         }
 
         /// <summary>
@@ -78,58 +68,32 @@ namespace SpaceEscape.Screens
         /// </summary>
         public void LoadLetters()
         {
-            Texture2D dummy0 = contentmanager.Load<Texture2D>("Sprites/Fonts/a");
-            letters.Add(dummy0);
-            Texture2D dummy1 = contentmanager.Load<Texture2D>("Sprites/Fonts/b");
-            letters.Add(dummy1);
-            Texture2D dummy2 = contentmanager.Load<Texture2D>("Sprites/Fonts/c");
-            letters.Add(dummy2);
-            Texture2D dummy3 = contentmanager.Load<Texture2D>("Sprites/Fonts/d");
-            letters.Add(dummy3);
-            Texture2D dummy4 = contentmanager.Load<Texture2D>("Sprites/Fonts/e");
-            letters.Add(dummy4);
-            Texture2D dummy5 = contentmanager.Load<Texture2D>("Sprites/Fonts/f");
-            letters.Add(dummy5);
-            Texture2D dummy6 = contentmanager.Load<Texture2D>("Sprites/Fonts/g");
-            letters.Add(dummy6);
-            Texture2D dummy7 = contentmanager.Load<Texture2D>("Sprites/Fonts/h");
-            letters.Add(dummy7);
-            Texture2D dummy8 = contentmanager.Load<Texture2D>("Sprites/Fonts/i");
-            letters.Add(dummy8);
-            Texture2D dummy9 = contentmanager.Load<Texture2D>("Sprites/Fonts/j");
-            letters.Add(dummy9);
-            Texture2D dummy10 = contentmanager.Load<Texture2D>("Sprites/Fonts/k");
-            letters.Add(dummy10);
-            Texture2D dummy11 = contentmanager.Load<Texture2D>("Sprites/Fonts/l");
-            letters.Add(dummy11);
-            Texture2D dummy12 = contentmanager.Load<Texture2D>("Sprites/Fonts/m");
-            letters.Add(dummy12);
-            Texture2D dummy13 = contentmanager.Load<Texture2D>("Sprites/Fonts/n");
-            letters.Add(dummy13);
-            Texture2D dummy14 = contentmanager.Load<Texture2D>("Sprites/Fonts/o");
-            letters.Add(dummy14);
-            Texture2D dummy15 = contentmanager.Load<Texture2D>("Sprites/Fonts/p");
-            letters.Add(dummy15);
-            Texture2D dummy16 = contentmanager.Load<Texture2D>("Sprites/Fonts/q");
-            letters.Add(dummy16);
-            Texture2D dummy17 = contentmanager.Load<Texture2D>("Sprites/Fonts/r");
-            letters.Add(dummy17);
-            Texture2D dummy18 = contentmanager.Load<Texture2D>("Sprites/Fonts/s");
-            letters.Add(dummy18);
-            Texture2D dummy19 = contentmanager.Load<Texture2D>("Sprites/Fonts/t");
-            letters.Add(dummy19);
-            Texture2D dummy20 = contentmanager.Load<Texture2D>("Sprites/Fonts/u");
-            letters.Add(dummy20);
-            Texture2D dummy21 = contentmanager.Load<Texture2D>("Sprites/Fonts/v");
-            letters.Add(dummy21);
-            Texture2D dummy22 = contentmanager.Load<Texture2D>("Sprites/Fonts/w");
-            letters.Add(dummy22);
-            Texture2D dummy23 = contentmanager.Load<Texture2D>("Sprites/Fonts/x");
-            letters.Add(dummy23);
-            Texture2D dummy24 = contentmanager.Load<Texture2D>("Sprites/Fonts/y");
-            letters.Add(dummy24);
-            Texture2D dummy25 = contentmanager.Load<Texture2D>("Sprites/Fonts/z");
-            letters.Add(dummy25);
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/a"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/b"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/c"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/d"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/e"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/f"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/g"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/h"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/i"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/j"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/k"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/l"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/m"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/n"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/o"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/p"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/q"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/r"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/s"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/t"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/u"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/v"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/w"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/x"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/y"));
+            letters.Add(contentmanager.Load<Texture2D>("Sprites/Fonts/z"));
 
         }
 
@@ -145,7 +109,7 @@ namespace SpaceEscape.Screens
             
             // A null string throws here. An empty string skips the loop, so the batch is opened
             // and closed with nothing drawn.
-            Array dummy = output.ToCharArray();
+            char[] characters = output.ToCharArray();
             // Each character's slot starts 35 pixels right of the previous one, whatever the
             // glyph's own width. For example, with x = 100 the third character (i = 2) starts at
             // 100 + 2 * 35 = 170. A texture wider than 35 pixels overlaps its right-hand
@@ -153,12 +117,12 @@ namespace SpaceEscape.Screens
             int number_width = 35;
             // With row at 0, y + i * row is always y, so every character sits on the same line.
             int row = 0;
-            for (int i = 0; i < dummy.Length; i += 1)
+            for (int i = 0; i < characters.Length; i += 1)
             {
                 // The character's index in the string, not a count of drawn glyphs, sets its
                 // position. A character with no glyph still uses up its 35-pixel slot and leaves a
                 // gap.
-                char j = (char)dummy.GetValue(i);
+                char j = characters[i];
                 // Only the ASCII digits 0 to 9 are drawn. Signs, decimal points, spaces and
                 // letters leave an empty 35-pixel slot.
                 if (j == '0')
@@ -221,18 +185,18 @@ namespace SpaceEscape.Screens
             spritebatch.Begin();
 
             // A null string throws here. An empty string draws nothing.
-            Array dummy = output.ToCharArray();
+            char[] characters = output.ToCharArray();
             // Letters use the same 35-pixel spacing as digits, so digits and letters drawn from
             // the same x and y line up slot for slot.
             int number_width = 35;
             // With row at 0, every letter is drawn on the same line as the first.
             int row = 0;
-            for (int i = 0; i < dummy.Length; i += 1)
+            for (int i = 0; i < characters.Length; i += 1)
             {
                 // Upper and lower case both map to one texture. Any character outside a to z,
                 // including digits, spaces and accented letters, draws nothing but still uses up
                 // its slot.
-                char j = (char)dummy.GetValue(i);
+                char j = characters[i];
                 if (j == 'a' || j == 'A')
                 {
                     // The ElementAt index is the letter's place in the alphabet, a = 0 to z = 25.
