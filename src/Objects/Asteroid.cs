@@ -52,9 +52,7 @@ namespace SpaceEscape.Objects
             list.Add(new Vector2(210, 390));
             list.Add(new Vector2(170, 400));
             list.Add(new Vector2(0, 400));
-            Vertices verts = new Vertices(list);
-
-            return verts;
+            return new Vertices(list);
                 
         }
 

@@ -62,8 +62,6 @@ namespace SpaceEscape.Objects
         {
             foreach (Contact c in list)
             {
-
-                Contact ct = c;
                 // A wall stops lateral speed whichever way its normal points.
                 if ("player".Equals(geomA.Tag) && "wall".Equals(geomB.Tag))
                 {
@@ -72,7 +70,7 @@ namespace SpaceEscape.Objects
                                 
                 // Counts only contacts with a near-vertical normal (|Y| within 0.25 of 1, |X| at
                 // most 0.25), so side hits are ignored.
-                if (Math.Abs(Math.Abs(ct.Normal.Y) - 1) <= .25 && Math.Abs(ct.Normal.X) <= .25)               
+                if (Math.Abs(Math.Abs(c.Normal.Y) - 1) <= .25 && Math.Abs(c.Normal.X) <= .25)               
                 {
                     // Tags are compared only when this geom comes first; a contact with the player
                     // as geomB sets nothing.

@@ -72,7 +72,6 @@ namespace SpaceEscape.Objects
         private List<Vector2> initShip1() //Engine
         {
             List<Vector2> vertices = new List<Vector2>();
-            vertices = new List<Vector2>();
 
             // Width 150 and height 75 match the sprite so the collision shape covers the drawn
             // engine.
@@ -100,7 +99,6 @@ namespace SpaceEscape.Objects
         private List<Vector2> initShip2() //main body
         {
             List<Vector2> vertices = new List<Vector2>();
-            vertices = new List<Vector2>();
 
 
             // Covers 150 by 60, matching the main body sprite.
@@ -128,7 +126,6 @@ namespace SpaceEscape.Objects
         private List<Vector2> initShip3() //right booster
         {
             List<Vector2> vertices = new List<Vector2>();
-            vertices = new List<Vector2>();
 
 
 
@@ -146,7 +143,6 @@ namespace SpaceEscape.Objects
         private List<Vector2> initShip4() //left booster
         {
             List<Vector2> vertices = new List<Vector2>();
-            vertices = new List<Vector2>();
 
             // About 120 by 70; the notch between the last three points follows the sprite's
             // cutout.
@@ -166,7 +162,6 @@ namespace SpaceEscape.Objects
         private List<Vector2> initShip5() //Power Module
         {
             List<Vector2> vertices = new List<Vector2>();
-            vertices = new List<Vector2>();
 
             // About 125 by 125; the first and last points both sit on x = 0 to close the left
             // edge.

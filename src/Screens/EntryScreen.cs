@@ -73,8 +73,7 @@ namespace SpaceEscape.Screens
                 if (playerscore >= score && !inserted)
                 {
                     inserted = true;
-                    String str = name + " " + playerscore.ToString();
-                    output += str + ",";
+                    output += name + " " + playerscore.ToString() + ",";
                     output += highscores.ElementAt(i) + ",";
 
                 }
