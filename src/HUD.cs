@@ -44,7 +44,7 @@ namespace SpaceEscape
             oxygenPosition = new Vector2(48, 4);
             fuelPosition = new Vector2(48, 25);
             progressPosition = new Vector2(437, 10);
-            currentProgress = new Vector2(437, 10);
+            currentProgress = progressPosition;
             // The avatar moves along x from 437 to 728, a span of 291 pixels.
             progressEnd = new Vector2(728, 10);
 
@@ -66,7 +66,7 @@ namespace SpaceEscape
             this.progress = progress;
 
             // Progress is a 0-to-1 fraction: 0.5 puts the avatar at 437 + 145.5 = 582.5.
-            currentProgress.X = 437 + progress * (progressEnd.X - progressPosition.X);
+            currentProgress.X = progressPosition.X + progress * (progressEnd.X - progressPosition.X);
 
             // Meters are cropped from the left by their fraction: an oxygen value of 0.5 on a
             // 200-pixel bar shows its left 100 pixels.
