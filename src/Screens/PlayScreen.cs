@@ -28,7 +28,7 @@ namespace SpaceEscape.Screens
     class PlayScreen : GameScreen
     {
         private PhysicsSimulator physics;
-        private Texture2D player;
+        private Texture2D player_text;
         private Texture2D planet, planetShading, planetGlow;
         private float planetRotation = 0;
         private OxygenBar Oxybar;
@@ -84,8 +84,8 @@ namespace SpaceEscape.Screens
             jetpack.SetStatic(true);
             jetpack.AddToPhysicsSimulator(physics);
 
-            player = contentmanager.Load<Texture2D>("Sprites/gamepieces_player_stand_still");
-            player_obj = new Player(new Vector2(100, 270), player, 1);
+            player_text = contentmanager.Load<Texture2D>("Sprites/gamepieces_player_stand_still");
+            player_obj = new Player(new Vector2(100, 270), player_text, 1);
             player_obj.setRestitution(0);
             player_obj.setAffectedByGravity(true);
             // With infinite inertia the player cannot tip over when landing on sloped ship pieces.
@@ -477,7 +477,7 @@ namespace SpaceEscape.Screens
                     player_obj.RemoveFromPhysicsSimulator(physics);
                     // The new player starts higher, at y 50, than the first spawn at y 270, and
                     // the old body is removed first so two players never collide.
-                    player_obj = new Player(new Vector2(100, 50), player, 1);
+                    player_obj = new Player(new Vector2(100, 50), player_text, 1);
                     player_obj.setRestitution(0);
                     player_obj.setAffectedByGravity(true);
                     player_obj.infiniteInertia();
@@ -573,12 +573,12 @@ namespace SpaceEscape.Screens
         public ShipPiece generatePlatform()
         {
             Vector2 screen = new Vector2(0.0f, -50);
-            ShipPiece temp_switch;
+            ShipPiece piece;
 
-            float jump_distance;
+            float mass;
             int type = 0;
             double type_determiner = 0;
-            jump_distance = 250;
+            mass = 250;
 
             type_determiner = rand.NextDouble();
             // Roughly 15% type 2, 20% type 3, 35% type 1, 10% type 4 and 30% type 0, each an index
@@ -663,10 +663,10 @@ namespace SpaceEscape.Screens
             while (condition)
             {
                 condition = false;
-                foreach (PShape i in shapes)
+                foreach (PShape shape in shapes)
                 {
-                    Vector2 i_pos = i.GetGeom().Position;
-                    if (Math.Abs(i_pos.X - screen.X) < 200 && Math.Abs(i_pos.Y - screen.Y) < 150)
+                    Vector2 shape_pos = shape.GetGeom().Position;
+                    if (Math.Abs(shape_pos.X - screen.X) < 200 && Math.Abs(shape_pos.Y - screen.Y) < 150)
                     {
                         screen.Y -= 75;
                         screen.X += 50;
@@ -678,9 +678,9 @@ namespace SpaceEscape.Screens
                 }
             }
             // The ShipPiece gets type + 1, so its number runs from 1 to 5, not 0 to 4.
-            temp_switch = new ShipPiece(screen, platforms[type], jump_distance, type + 1);
-            temp_switch.ApplyDrag(jump_distance + 150);
-            return temp_switch;
+            piece = new ShipPiece(screen, platforms[type], mass, type + 1);
+            piece.ApplyDrag(mass + 150);
+            return piece;
 
 
         }
