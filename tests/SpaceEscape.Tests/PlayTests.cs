@@ -10,7 +10,7 @@ using static SpaceEscape.Tests.GameFixture;
 namespace SpaceEscape.Tests
 {
     /// <summary>
-    /// The level's jobs, played through the real game: keys in, the game's own Update, physics
+    /// The level, played through the real game: keys in, the game's own Update, physics
     /// and collision handlers between.
     /// </summary>
     [Collection("game")]

@@ -11,7 +11,7 @@ using static SpaceEscape.Tests.GameFixture;
 namespace SpaceEscape.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: landing codes, the score, sprite frames and sound indices.
+    /// The rules the game rests on: landing codes, the score, sprite frames and sound indices.
     /// </summary>
     [Collection("game")]
     public class RuleTests
