@@ -294,12 +294,7 @@ namespace SpaceEscape.Screens
                     {
                         player_obj.can_move_right(false);
                         player_obj.can_move_left(false);
-                        start_block.Scroll(-3);
-                        end_block.Scroll(-3);
-                        for (int i = 0; i < shapes.Count; i++)
-                        {
-                            shapes[i].Scroll(-3);
-                        }
+                        scrollLevel(-3);
                     }
                     else
                     {
@@ -329,13 +324,8 @@ namespace SpaceEscape.Screens
                 {
                     player_obj.can_move_right(false);
                     player_obj.can_move_left(false);
-                    start_block.Scroll(0);
-                    end_block.Scroll(0);
+                    scrollLevel(0);
                     player_obj.setLateralVel(0);
-                    for (int i = 0; i < shapes.Count; i++)
-                    {
-                        shapes[i].Scroll(0);
-                    }
                     if (!still_in_air)
                     {
                         player_obj.resetAnimation();
@@ -368,12 +358,7 @@ namespace SpaceEscape.Screens
                         {
                             player_obj.can_move_right(false);
                             player_obj.can_move_left(false);
-                            start_block.Scroll(3);
-                            end_block.Scroll(3);
-                            for (int i = 0; i < shapes.Count; i++)
-                            {
-                                shapes[i].Scroll(3);
-                            }
+                            scrollLevel(3);
                         }
                     }
                     if (!still_in_air)
@@ -386,13 +371,8 @@ namespace SpaceEscape.Screens
                 {
                     player_obj.can_move_right(false);
                     player_obj.can_move_left(false);
-                    start_block.Scroll(0);
-                    end_block.Scroll(0);
+                    scrollLevel(0);
                     player_obj.setLateralVel(0);
-                    for (int i = 0; i < shapes.Count; i++)
-                    {
-                        shapes[i].Scroll(0);
-                    }
                     if (!still_in_air)
                     {
                         player_obj.resetAnimation();
